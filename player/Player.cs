@@ -47,8 +47,9 @@ public static class Player {
 				MainScene.Build();
 			}
 		} else if(words[0] == "show"){
+			var prefix = words.Length > 1 ? line.Substring(line.IndexOf(' ')+1) : "";
 			foreach(var go in Engine.Objects){
-				if(go.renderer == null || !go.renderer.enabled || !go.name.StartsWith(words.Length > 1 ? line.Substring(line.IndexOf(' ')+1) : ""))
+				if(go.renderer == null || !go.renderer.enabled || !go.name.StartsWith(prefix))
 					continue;
 				var text = go.GetComponent<TextMesh>();
 				output.WriteLine(go.name + " " + go.transform.position + (go.renderer.material != null ? " " + go.renderer.material.name : "") + (text != null ? " \"" + text.text + "\"" : ""));

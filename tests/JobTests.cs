@@ -37,12 +37,8 @@ public class JobTests {
 	
 	const string NextLayer = "down Return;frames 1;up Return;";
 	
-	static GameObject Find(string name) {
-		return GameObject.Find(name);
-	}
-	
 	static int CountUnder(string parent, string prefix) {
-		return Engine.Objects.Count(g => g.transform.parent == Find(parent).transform && g.name.StartsWith(prefix));
+		return Engine.Objects.Count(g => g.transform.parent == GameObject.Find(parent).transform && g.name.StartsWith(prefix));
 	}
 	
 	[Fact]
@@ -51,16 +47,16 @@ public class JobTests {
 		Assert.Equal(25, CountUnder("Grid", "Base "));
 		Assert.Equal(25, CountUnder("BaseGrid", "Base "));
 		Assert.Equal(27, CountUnder("BaseGrid", "User "));
-		Assert.All(Engine.Objects.Where(g => g.transform.parent == Find("BaseGrid").transform), g => Assert.InRange(g.transform.position.x, 1998f, 2002f));
-		Assert.Equal(6f, Find("Main Camera").GetComponent<Camera>().orthographicSize);
+		Assert.All(Engine.Objects.Where(g => g.transform.parent == GameObject.Find("BaseGrid").transform), g => Assert.InRange(g.transform.position.x, 1998f, 2002f));
+		Assert.Equal(6f, GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize);
 	}
 	
 	[Fact]
 	public void CursorFollowsMouseClampedInsideBaseGrid() {
 		Start(1, "frames 1;" + Mouse(1, 0) + "frames 1");
-		Assert.Equal("(1, 0.1, 0)", Find("Cube(Clone)").transform.position.ToString());
+		Assert.Equal("(1, 0.1, 0)", GameObject.Find("Cube(Clone)").transform.position.ToString());
 		Run("mouse 0 0;frames 1");
-		Assert.Equal("(-1, 0.1, -1)", Find("Cube(Clone)").transform.position.ToString());
+		Assert.Equal("(-1, 0.1, -1)", GameObject.Find("Cube(Clone)").transform.position.ToString());
 	}
 	
 	[Fact]
@@ -68,44 +64,44 @@ public class JobTests {
 		var shown = Start(1, "frames 1;" + Mouse(-1, 0) + "frames 1;down Mouse0;frames 1;" + Mouse(1, 0) + "frames 1;show Cube ");
 		Assert.Equal("Cube -1,0,0 (-1, 0, 0) Color1\nCube 0,0,0 (0, 0, 0) Color1\nCube 1,0,0 (1, 0, 0) Color1\n", shown.Replace("\r", ""));
 		Run("down Alpha2;frames 1");
-		Assert.Equal("Color2", Find("Cube 1,0,0").renderer.material.name);
+		Assert.Equal("Color2", GameObject.Find("Cube 1,0,0").renderer.material.name);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Cube").Length);
 	}
 	
 	[Fact]
 	public void ColourSixAndShiftEraseCubesAndOutlines() {
 		Start(1, "frames 1;" + Mouse(-1, 0) + "frames 1;down Mouse0;" + Mouse(1, 0) + "frames 2;up Mouse0;down Alpha6;" + Click(1, 0));
-		Assert.Null(Find("Cube 1,0,0"));
-		Assert.Null(Find("Vector Cube 1,0,0"));
-		Assert.NotNull(Find("Vector Cube 0,0,0"));
+		Assert.Null(GameObject.Find("Cube 1,0,0"));
+		Assert.Null(GameObject.Find("Vector Cube 1,0,0"));
+		Assert.NotNull(GameObject.Find("Vector Cube 0,0,0"));
 		Run("up Alpha6;down Alpha1;frames 1;down LeftShift;down Mouse0;" + Mouse(-1, 0) + "frames 1");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Cube"));
-		Assert.Null(Find("Vector Cube -1,0,0"));
-		Assert.Null(Find("Vector Cube 0,0,0"));
+		Assert.Null(GameObject.Find("Vector Cube -1,0,0"));
+		Assert.Null(GameObject.Find("Vector Cube 0,0,0"));
 	}
 	
 	[Fact]
 	public void NumberKeysSelectColourAndLowestHeldWins() {
 		Start(1, "frames 1;down Alpha6;frames 1");
-		var chooser = Find("ColorChooser").GetComponent<ColorScript>();
+		var chooser = GameObject.Find("ColorChooser").GetComponent<ColorScript>();
 		Assert.Equal(6, chooser.selectedColor);
-		Assert.Equal(2.5f, Find("Arrow").transform.localPosition.x);
+		Assert.Equal(2.5f, GameObject.Find("Arrow").transform.localPosition.x);
 		Run("down Keypad2;frames 1");
 		Assert.Equal(2, chooser.selectedColor);
-		Assert.Equal(-1.5f, Find("Arrow").transform.localPosition.x);
+		Assert.Equal(-1.5f, GameObject.Find("Arrow").transform.localPosition.x);
 	}
 	
 	[Fact]
 	public void TimerOrReturnStartsNextLayerAndLowersBothGrids() {
 		Start(1, "frames 1499");
-		Assert.Equal(0f, Find("Grid").transform.position.y);
+		Assert.Equal(0f, GameObject.Find("Grid").transform.position.y);
 		Run("frames 3");
-		Assert.Equal(-1f, Find("Grid").transform.position.y);
-		Assert.Equal(-1f, Find("BaseGrid").transform.position.y);
-		Assert.Equal("30", Find("Timer").GetComponent<TextMesh>().text);
+		Assert.Equal(-1f, GameObject.Find("Grid").transform.position.y);
+		Assert.Equal(-1f, GameObject.Find("BaseGrid").transform.position.y);
+		Assert.Equal("30", GameObject.Find("Timer").GetComponent<TextMesh>().text);
 		Run(NextLayer + "frames 1");
-		Assert.Equal(-2f, Find("Grid").transform.position.y);
-		Assert.Equal(-2f, Find("BaseGrid").transform.position.y);
+		Assert.Equal(-2f, GameObject.Find("Grid").transform.position.y);
+		Assert.Equal(-2f, GameObject.Find("BaseGrid").transform.position.y);
 	}
 	
 	[Fact]
@@ -119,7 +115,7 @@ public class JobTests {
 		Player.Begin(new string[0]);
 		Run("frames 1;" + PaintLayer + "down Alpha2;" + Click(0, 0) + "up Alpha2;down LeftShift;" + Click(1, 1) + "up LeftShift;down Alpha1;frames 1;up Alpha1;" +
 			NextLayer + PaintLayer + NextLayer + PaintLayer + NextLayer + "frames 1");
-		Assert.Equal("Finished! Score: 92.59 %", Find("FinishedFont").GetComponent<TextMesh>().text);
+		Assert.Equal("Finished! Score: 92.59 %", GameObject.Find("FinishedFont").GetComponent<TextMesh>().text);
 		Assert.Equal(100f, PlayerPrefs.GetFloat("Score1", 0));
 	}
 	
@@ -139,14 +135,14 @@ public class JobTests {
 	[Fact]
 	public void SideCameraFollowsAndPlacedCubeGrowsWithItsOutline() {
 		Start(1, "frames 1");
-		var cam = Find("Main Camera");
+		var cam = GameObject.Find("Main Camera");
 		cam.transform.position = new Vector3(3, 10, 1);
 		cam.GetComponent<Camera>().orthographicSize = 8;
 		Run(Click(0, 0) + "frames 1");
-		Assert.Equal("(2003, 10, 1)", Find("Side Camera").transform.position.ToString());
-		Assert.Equal(8f, Find("Side Camera").GetComponent<Camera>().orthographicSize);
-		var cube = Find("Cube 0,0,0").transform;
-		var outline = Find("Vector Cube 0,0,0").transform;
+		Assert.Equal("(2003, 10, 1)", GameObject.Find("Side Camera").transform.position.ToString());
+		Assert.Equal(8f, GameObject.Find("Side Camera").GetComponent<Camera>().orthographicSize);
+		var cube = GameObject.Find("Cube 0,0,0").transform;
+		var outline = GameObject.Find("Vector Cube 0,0,0").transform;
 		Assert.InRange(cube.localScale.x, 0.1f, 0.9f);
 		Assert.Equal(cube.localScale.ToString(), outline.localScale.ToString());
 		Run("frames 10");
