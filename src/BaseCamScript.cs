@@ -11,12 +11,9 @@ public class BaseCamScript : MonoBehaviour
         // Position is copied from the user camera every time, then shifted 2000 units along x, so
         // the offset never accumulates across frames.
         transform.position = userCam.transform.position;
-        float num = transform.position.x + 2000f;
         Vector3 position = transform.position;
-        float num2;
-        position.x = (num2 = num);
-        Vector3 vector;
-        transform.position = (vector = position);
+        position.x = transform.position.x + 2000f;
+        transform.position = position;
         // Rotation and orthographic size match the user camera, so this camera frames the same
         // view from its sideways position.
         transform.rotation = userCam.transform.rotation;
@@ -30,12 +27,9 @@ public class BaseCamScript : MonoBehaviour
     public virtual void Update()
     {
         transform.position = userCam.transform.position;
-        float num = transform.position.x + 2000f;
         Vector3 position = transform.position;
-        float num2;
-        position.x = (num2 = num);
-        Vector3 vector;
-        transform.position = (vector = position);
+        position.x = transform.position.x + 2000f;
+        transform.position = position;
         transform.rotation = userCam.transform.rotation;
         GetComponent<Camera>().orthographicSize = userCam.orthographicSize;
     }
