@@ -21,7 +21,7 @@ public class CubeScript : MonoBehaviour
             new Vector3(-0.51f, -0.51f, 0.51f), new Vector3(0.51f, -0.51f, 0.51f), new Vector3(-0.51f, 0.51f, 0.51f), new Vector3(-0.51f, -0.51f, 0.51f), new Vector3(0.51f, -0.51f, 0.51f), new Vector3(0.51f, 0.51f, 0.51f), new Vector3(0.51f, 0.51f, 0.51f), new Vector3(-0.51f, 0.51f, 0.51f), new Vector3(-0.51f, 0.51f, -0.51f), new Vector3(-0.51f, 0.51f, 0.51f), new Vector3(0.51f, 0.51f, 0.51f), new Vector3(0.51f, 0.51f, -0.51f), new Vector3(0.51f, 0.51f, -0.51f), new Vector3(-0.51f, 0.51f, -0.51f), new Vector3(-0.51f, -0.51f, -0.51f), 
             new Vector3(-0.51f, 0.51f, -0.51f), new Vector3(0.51f, 0.51f, -0.51f), new Vector3(0.51f, -0.51f, -0.51f), new Vector3(0.51f, -0.51f, -0.51f), new Vector3(-0.51f, -0.51f, -0.51f), new Vector3(-0.51f, -0.51f, 0.51f), new Vector3(-0.51f, -0.51f, -0.51f), new Vector3(0.51f, -0.51f, -0.51f), new Vector3(0.51f, -0.51f, 0.51f)
          };
-        VectorLine line = new VectorLine(((UnityEngine.Object) transform).name, points3, Color.black, lineMaterial, 5f);
+        VectorLine line = new VectorLine(transform.name, points3, Color.black, lineMaterial, 5f);
         // This global flag is set before ObjectSetup, so this line is drawn as 3D geometry.
         VectorManager.useDraw3D = true;
         VectorManager.ObjectSetup(gameObject, line, Visibility.Dynamic, Brightness.None, false);
@@ -36,23 +36,16 @@ public class CubeScript : MonoBehaviour
         // grows back on its own.
         float t = (transform.localScale.x + Time.deltaTime * modifier);
         Vector3 localScale = transform.localScale;
-        float num2;
-        float num;
-        localScale.x = (num = (num2 = Mathf.Clamp(t, (float) 0, (float) 1)));
-        Vector3 vector;
-        transform.localScale = (vector = localScale);
-        float num3 = Mathf.Clamp(transform.localScale.y + Time.deltaTime * modifier, (float) 0, (float) 1);
+        localScale.x = Mathf.Clamp(t, 0, 1);
+        transform.localScale = localScale;
+        float y = Mathf.Clamp(transform.localScale.y + Time.deltaTime * modifier, 0, 1);
         Vector3 vector2 = transform.localScale;
-        float num4;
-        vector2.y = (num4 = num3);
-        Vector3 vector3;
-        transform.localScale = (vector3 = vector2);
-        float num5 = Mathf.Clamp(transform.localScale.z + Time.deltaTime * modifier, (float) 0, (float) 1);
+        vector2.y = y;
+        transform.localScale = vector2;
+        float z = Mathf.Clamp(transform.localScale.z + Time.deltaTime * modifier, 0, 1);
         Vector3 vector4 = transform.localScale;
-        float num6;
-        vector4.z = (num6 = num5);
-        Vector3 vector5;
-        transform.localScale = (vector5 = vector4);
+        vector4.z = z;
+        transform.localScale = vector4;
     }
 
     public virtual void Main()
