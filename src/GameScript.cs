@@ -436,7 +436,7 @@ public class GameScript : MonoBehaviour {
 		// layers. For example, level 1 has 3*3*3 = 27 positions, and 2 faults give (27-2)/27*100 =
 		// 92.59 %.
 		float totalPosition = ((maxHeight-1)*2+1)*((maxWidth-1)*2+1)*maxLevel;
-		var tmp = ((totalPosition - faultNumber)/(totalPosition*1.0f))*100;
+		var tmp = ((totalPosition - faultNumber)/totalPosition)*100;
 		var currentScore = PlayerPrefs.GetFloat("Score" + PlayerPrefs.GetInt("CurrentLevel", 1), 0.0f);
 		// A saved best is replaced by an equal or higher score, rounded to two decimals. The key
 		// is "Score" plus the level number.
