@@ -28,10 +28,9 @@ namespace UnityEngine {
 	public struct Quaternion {
 	}
 
+	// Only handed to a line, which is not drawn.
 	public struct Color {
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
+		public static Color black { get { return new Color(); } }
 	}
 
 	public static class Mathf {
@@ -239,7 +238,7 @@ namespace UnityEngine {
 		// Runs one frame; returns the scene that Application.LoadLevel asked for, whose objects
 		// are gone by then, or null.
 		public static string Frame() {
-			while(added.Count > 0) {
+			while(added.Count > 0){
 				var b = added[0];
 				added.RemoveAt(0);
 				behaviours.Add(b);

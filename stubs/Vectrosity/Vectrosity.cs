@@ -1,5 +1,5 @@
 // Stand-in for the Vectrosity line library: only what CubeScript calls. A line is not drawn; it is
-// its own GameObject, named "Vector " + its name, holding its points and its material.
+// its own GameObject, named "Vector " + its name, holding its material.
 using UnityEngine;
 
 namespace Vectrosity {
@@ -10,12 +10,10 @@ namespace Vectrosity {
 
 	public class VectorLine {
 		public GameObject vectorObject;
-		public Vector3[] points3;
 
 		public VectorLine(string name, Vector3[] points, Color color, Material material, float width) {
 			vectorObject = new GameObject("Vector " + name);
 			vectorObject.AddComponent<Renderer>().material = material;
-			points3 = points;
 		}
 	}
 
